@@ -3,6 +3,7 @@ using Extensibility;
 using EnvDTE;
 using EnvDTE80;
 using log4net;
+using Dorveren.VisualStudio.Addin.Framework;
 using Dorveren.BusinessIntelligenceStudio.LNConfigurator.Resources;
 
 namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator
@@ -14,7 +15,8 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator
 	    private DTE2 _applicationObject;
         private AddIn _addInInstance;
         /// <summary>
-        /// Stays null unless built elsewhere; Exec and OnDisconnection then do nothing with it.
+        /// Built in OnConnection; stays null when building fails, and Exec and OnDisconnection then
+        /// do nothing with it.
         /// </summary>
         private Dorveren.VisualStudio.Addin.Framework.IAddIn lnConfigurationAddIn;
 
@@ -27,6 +29,48 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator
         /// <summary>Implements the constructor for the Add-in object. Place your initialization code within this method.</summary>
         public Connect()
 		{
+		}
+
+		/// <summary>Implements the OnConnection method of the IDTExtensibility2 interface. Receives notification that the Add-in is being loaded.</summary>
+		/// <param term='application'>Root object of the host application.</param>
+		/// <param term='connectMode'>Describes how the Add-in is being loaded.</param>
+		/// <param term='addInInst'>Object representing this Add-in.</param>
+		/// <seealso class='IDTExtensibility2' />
+		public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref System.Array custom)
+		{
+			_applicationObject = (DTE2)application;
+			_addInInstance = (AddIn)addInInst;
+			if (connectMode == ext_ConnectMode.ext_cm_UISetup)
+			{
+				object[] contextGUIDS = new object[] { };
+				Commands2 commands = (Commands2)_applicationObject.Commands;
+				try
+				{
+					// Registered as "<ProgID>.LNConfigurator", the full name QueryStatus and Exec
+					// compare with.
+					commands.AddNamedCommand2(_addInInstance, "LNConfigurator", "LNConfigurator",
+						"Configures the reports of the solution for ERP LN", true, 59, ref contextGUIDS,
+						(int)vsCommandStatus.vsCommandStatusSupported + (int)vsCommandStatus.vsCommandStatusEnabled,
+						(int)vsCommandStyle.vsCommandStylePictAndText, vsCommandControlType.vsCommandControlTypeButton);
+				}
+				catch (ArgumentException)
+				{
+					// The command already exists from an earlier setup.
+				}
+			}
+
+			// A failure to build the add-in is logged and shown to the user, not passed on to the
+			// host.
+			try
+			{
+				lnConfigurationAddIn = new LNConfiguratorAddInBuilder(new TreeMenuAddInFactory { PanelSize = AddInPanelSize })
+					.BuildAddIn(_applicationObject, _addInInstance);
+			}
+			catch (Exception ex)
+			{
+				log.Error(LNConfiguratorResources.Connect_OnConnection_Unable_to_load_LNConfigurator__, ex);
+				System.Windows.Forms.MessageBox.Show(LNConfiguratorResources.Connect_OnConnection_Unable_to_load_LNConfigurator__ + ex.Message);
+			}
 		}
 		
 		/// <summary>Implements the OnDisconnection method of the IDTExtensibility2 interface. Receives notification that the Add-in is being unloaded.</summary>

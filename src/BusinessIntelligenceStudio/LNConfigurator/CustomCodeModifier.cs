@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.ReportingServices.RdlObjectModel;
 using System.Text.RegularExpressions;
 using Dorveren.VisualStudio.Addin.Framework;
@@ -126,7 +127,7 @@ End Function
             }
             
             // Matches any version of the assembly by its name and the trailing comma only.
-            if (!report.CodeModules.Contains("Dorveren.ReportingServices.LNDataExtension,"))
+            if (!report.CodeModules.Any(module => module.StartsWith("Dorveren.ReportingServices.LNDataExtension,")))
             {
                 report.CodeModules.Add(DorverenAssemblySpecification);
                 modified = true;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Dorveren.VisualStudio.Addin.Framework.Controller;
+using static Dorveren.VisualStudio.Addin.Framework.Controller;
 using Dorveren.BusinessIntelligenceStudio.LNConfigurator.Resources;
 using log4net;
 

@@ -35,8 +35,6 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels
             catch (Exception ex)
             {
                 log.Error("Error in PrepareForDeployment", ex);
-                // The deployment failure shows the raw exception text, while the development
-                // failure below shows a fixed resource message.
                 return new Result(false, ex.Message);
             }
         }
@@ -51,7 +49,7 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels
             catch (Exception ex)
             {
                 log.Error("Error in PrepareForDevelopment.", ex);
-                return new Result(false, LNConfiguratorResources.DeployAndDevelopPreparationPanelFailedMessage);
+                return new Result(false, ex.Message);
             }
         }
 
@@ -60,8 +58,7 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels
             : base(updateListener)
         {
             deploymentPreparer = new DeploymentPreparer(LNConfiguratorResources.PrepareForDeployment);
-            // Both preparers are given the same action name resource.
-            developmentPreparer = new DevelopmentPreparer(LNConfiguratorResources.PrepareForDeployment);
+            developmentPreparer = new DevelopmentPreparer(LNConfiguratorResources.PrepareForDevelopment);
 
             // None maps to null so that ExecuteActions rejects it with an unknown-action exception
             // instead of a missing-key error.

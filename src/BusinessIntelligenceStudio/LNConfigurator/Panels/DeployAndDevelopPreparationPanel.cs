@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Dorveren.VisualStudio.Addin.Framework.Controller;
+using static Dorveren.VisualStudio.Addin.Framework.Controller;
 using Dorveren.BusinessIntelligenceStudio.LNConfigurator.Resources;
 
 namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels

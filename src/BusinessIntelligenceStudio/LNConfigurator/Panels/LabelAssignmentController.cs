@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dorveren.BusinessIntelligenceStudio.LNConfigurator.LabelAssignment;
-using Dorveren.BusinessIntelligenceStudio.LNConfigurator.LabelAssignment.LabelAssignmentUtils;
+using static Dorveren.BusinessIntelligenceStudio.LNConfigurator.LabelAssignment.LabelAssignmentUtils;
 using Dorveren.BusinessIntelligenceStudio.LNConfigurator.ReportProject;
 using Dorveren.BusinessIntelligenceStudio.LNConfigurator.Resources;
 using Dorveren.BusinessIntelligenceStudio.LNConfigurator.Utils;
