@@ -267,7 +267,7 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels
             if (Value != null)
             {
                 _type = TypeResolver.Resolve(Value);
-                _label = LabelValueResolver.Resolve(Value, _type);
+                _label = LabelAssignmentUtils.LabelValueResolver.Resolve(Value, _type);
             }
         }
 
@@ -290,7 +290,7 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels
             {
                 TextRun.Value = (ReportExpression)value;
                 _type = TypeResolver.Resolve(value);
-                _label = LabelValueResolver.Resolve(value, _type);
+                _label = LabelAssignmentUtils.LabelValueResolver.Resolve(value, _type);
             }
         }
 

@@ -40,9 +40,9 @@ namespace Dorveren.VisualStudio.Addin.Framework
 
         private void InitializeLogging()
         {
-            // CodeBase is a file URI, so the path goes through Uri and is unescaped to turn
-            // escapes such as %20 back into real characters.
-            string binDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
+            // The path goes through Uri and is unescaped again, so the result is a plain local
+            // path.
+            string binDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             var log4netConfigFilePath = new System.Uri(Path.Combine(binDir, "log4net4ln.config"));
             var normalizedPath = System.Uri.UnescapeDataString(log4netConfigFilePath.AbsolutePath);
 
