@@ -30,7 +30,7 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator
             if (lnDataSource != null)
                 ReportProjectCredentialsHelper.RestoreCredentials(GetLnDataSource(report), Store);
 
-            var connectString = store.Properties["connectionstring"];
+            var connectString = store.Properties.ContainsKey("connectionstring") ? store.Properties["connectionstring"] : null;
             // Fails before changing the expression or parameters if no development string was ever
             // stored.
             if (String.IsNullOrEmpty(connectString))
