@@ -16,30 +16,11 @@ cd "$root"
 port=8312
 out="$root/src/BusinessIntelligenceStudio/LNConfigurator/bin/Debug/net48"
 server="$root/stubs/LNServer/bin/Debug/net48/LNServer.exe"
-outputs=("$out/Dorveren.BusinessIntelligenceStudio.LNConfigurator.dll" "$out/VisualStudio.StandIn.exe" "$out/LNConfigurator.AddIn" "$server")
 
 export MONO_IOMAP=all
 
-# Build when an output is missing or a build input changed since start.sh last built.
-stamp="$root/stubs/VisualStudio/obj/start.sh.stamp"
-needs_build=""
-for output in "${outputs[@]}" "$stamp"; do
-    if [ ! -e "$output" ]; then
-        needs_build=yes
-    fi
-done
-if [ -z "$needs_build" ] && [ -n "$(find LNConfigurator.sln Directory.Build.props src stubs \
-        \( -name bin -o -name obj -o -path stubs/sample \) -prune -o \
-        -type f \( -name '*.cs' -o -name '*.csproj' -o -name '*.resx' -o -name '*.AddIn' -o -name '*.png' \
-        -o -name '*.sln' -o -name '*.props' -o -name '*.config' \) -newer "$stamp" -print -quit)" ]; then
-    needs_build=yes
-fi
-if [ -n "$needs_build" ]; then
-    mkdir -p "$(dirname "$stamp")"
-    touch "$stamp.new"
-    dotnet build LNConfigurator.sln --nologo
-    mv "$stamp.new" "$stamp"
-fi
+# An incremental build: it does nothing when the outputs are up to date.
+dotnet build LNConfigurator.sln --nologo -v quiet
 
 if (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null; then
     echo "start.sh: port $port is in use; stop what listens there first." >&2

@@ -22,10 +22,9 @@ namespace Dorveren.ReportingServices.LNDataExtension
     public class LNConnectionInfo
     {
         /// <summary>
-        /// Parses the connection string; a missing or unknown protocol means HTTP, a missing port
-        /// is 0, other missing settings are empty.
+        /// Parses the connection string; a missing or unknown protocol means HTTP, a missing or
+        /// unreadable port is 0, other missing settings are empty.
         /// </summary>
-        /// <exception cref="ArgumentException">When the port is not a number from 0 to 65535.</exception>
         public LNConnectionInfo(string connectString)
         {
             Protocol = LNConnectionProtocol.HTTP;
@@ -54,11 +53,8 @@ namespace Dorveren.ReportingServices.LNDataExtension
                         Hostname = value;
                         break;
                     case "port":
-                        int port = 0;
-                        if (value.Length > 0 && (!int.TryParse(value, NumberStyles.None, CultureInfo.InvariantCulture, out port) || port > 65535))
-                        {
-                            throw new ArgumentException("The port '" + value + "' of the LN connection string is not a number from 0 to 65535.", "connectString");
-                        }
+                        int port;
+                        int.TryParse(value, NumberStyles.None, CultureInfo.InvariantCulture, out port);
                         Port = port;
                         break;
                     case "bse":
