@@ -56,16 +56,11 @@ namespace Adapter4Erp
         /// Creates a handler for the settings as they are now.
         /// </summary>
         /// <exception cref="NotSupportedException">For an activation other than HTTP.</exception>
-        /// <exception cref="ArgumentException">Without a backend host or a port from 1 to 65535.</exception>
         public IHandler GetHandler(ConnectionConfig config)
         {
             if (config.Activation != ActivationType.HTTP)
             {
                 throw new NotSupportedException("Activation " + config.Activation + " is not supported; use HTTP.");
-            }
-            if (string.IsNullOrEmpty(config.Backend) || config.Port < 1 || config.Port > 65535)
-            {
-                throw new ArgumentException("The connection needs a backend host and a port from 1 to 65535.", "config");
             }
             return new HttpHandler(config);
         }

@@ -16,10 +16,6 @@ namespace Adapter4Erp.impl.dllclient
 
         public BaanDLLCall(IHandler handler)
         {
-            if (handler == null)
-            {
-                throw new ArgumentNullException("handler");
-            }
             m_handler = handler;
         }
 
