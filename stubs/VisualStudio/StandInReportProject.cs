@@ -1,5 +1,5 @@
 // Stand-in for the report designer's report project (IReportProject) and its file project
-// hierarchy: it keeps each data source's credentials by DataSourceID, else by name.
+// hierarchy: it keeps a copy of each data source's credentials by DataSourceID, else by name.
 using System.Collections.Generic;
 using Microsoft.DataWarehouse.VsIntegration.Shell.Project;
 using Microsoft.ReportDesigner;
@@ -16,7 +16,7 @@ namespace VisualStudio.StandIn
         {
             DataSourceCredentials credentials;
             return _credentials.TryGetValue(KeyOf(dataSource), out credentials)
-                ? credentials
+                ? Copy(credentials)
                 : new DataSourceCredentials();
         }
 
@@ -29,8 +29,13 @@ namespace VisualStudio.StandIn
             }
             else
             {
-                _credentials[key] = dataSource.Credentials;
+                _credentials[key] = Copy(dataSource.Credentials);
             }
+        }
+
+        private static DataSourceCredentials Copy(DataSourceCredentials credentials)
+        {
+            return new DataSourceCredentials { UserName = credentials.UserName, Password = credentials.Password };
         }
 
         private static string KeyOf(DataSource dataSource)
