@@ -29,7 +29,7 @@ namespace Dorveren.ReportingServices.LNDataExtension
         {
             Protocol = LNConnectionProtocol.HTTP;
             Hostname = BSE = Bshell = string.Empty;
-            foreach (string part in (connectString ?? string.Empty).Split(';'))
+            foreach (string part in connectString.Split(';'))
             {
                 int index = part.IndexOf('=');
                 if (index < 0)

@@ -68,31 +68,19 @@ namespace Adapter4Erp
         private class HttpHandler : IHandler
         {
             private readonly Uri m_uri;
-            private readonly string m_user;
-            private readonly ICredentials m_credentials;
-            private readonly int m_maxConnections;
 
             public HttpHandler(ConnectionConfig config)
             {
                 m_uri = new UriBuilder(Uri.UriSchemeHttp, config.Backend, config.Port).Uri;
-                m_user = config.UserName ?? string.Empty;
-                m_credentials = new NetworkCredential(m_user, config.Password);
-                m_maxConnections = config.MaxConnections;
             }
 
             public XmlDocument Send(XmlDocument call)
             {
-                call.DocumentElement.SetAttribute("USER", m_user);
                 var request = (HttpWebRequest)WebRequest.Create(m_uri);
                 request.Method = "POST";
                 request.ContentType = "text/xml; charset=utf-8";
                 // The LN server is reached directly, never through a proxy.
                 request.Proxy = null;
-                request.Credentials = m_credentials;
-                if (m_maxConnections > 0)
-                {
-                    request.ServicePoint.ConnectionLimit = m_maxConnections;
-                }
                 WebResponse response;
                 try
                 {
@@ -159,10 +147,8 @@ namespace Adapter4Erp
             Value = value;
         }
 
-        /// <exception cref="XmlException">When the value is not well-formed XML.</exception>
         public void SetXMLValue(string xml)
         {
-            XmlUtil.convertStringToNode(xml);
             Value = xml;
         }
 

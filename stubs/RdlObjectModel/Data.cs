@@ -17,7 +17,6 @@ namespace Microsoft.ReportingServices.RdlObjectModel
         public string DataSourceID
         {
             get { return GetValue("rd:DataSourceID"); }
-            set { SetValue("rd:DataSourceID", value); }
         }
 
         public ConnectionProperties ConnectionProperties
@@ -153,16 +152,8 @@ namespace Microsoft.ReportingServices.RdlObjectModel
             set { SetAttribute("Name", value); }
         }
 
-        /// <summary>
-        /// String when the element is missing.
-        /// </summary>
         public DataTypes DataType
         {
-            get
-            {
-                string value = GetValue("DataType");
-                return value == null ? DataTypes.String : (DataTypes)Enum.Parse(typeof(DataTypes), value);
-            }
             set { SetValue("DataType", value.ToString()); }
         }
 

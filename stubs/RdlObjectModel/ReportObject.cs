@@ -265,20 +265,6 @@ namespace Microsoft.ReportingServices.RdlObjectModel
             }
             base.RemoveItem(index);
         }
-
-        protected override void SetItem(int index, T value)
-        {
-            RemoveItem(index);
-            InsertItem(index, value);
-        }
-
-        protected override void ClearItems()
-        {
-            while (Count > 0)
-            {
-                RemoveItem(Count - 1);
-            }
-        }
     }
 
     /// <summary>
@@ -317,10 +303,6 @@ namespace Microsoft.ReportingServices.RdlObjectModel
 
     public enum DataTypes
     {
-        Boolean,
-        DateTime,
-        Integer,
-        Float,
         String
     }
 }

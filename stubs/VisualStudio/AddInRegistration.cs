@@ -12,7 +12,6 @@ namespace VisualStudio.StandIn
         public const string Namespace = "http://schemas.microsoft.com/AutomationExtensibility";
 
         public string FriendlyName { get; private set; }
-        public string Description { get; private set; }
 
         /// <summary>
         /// The add-in DLL's full path: the registration's Assembly, taken beside the registration
@@ -37,7 +36,6 @@ namespace VisualStudio.StandIn
             return new AddInRegistration
             {
                 FriendlyName = (string)addIn.Element(ns + "FriendlyName"),
-                Description = (string)addIn.Element(ns + "Description"),
                 AssemblyPath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), assembly)),
                 FullClassName = Required(addIn, ns + "FullClassName", path)
             };

@@ -109,13 +109,11 @@ namespace VisualStudio.StandIn
             var addIn = new StandInAddIn(dte, registration.FullClassName, assembly.Location)
             {
                 Name = string.IsNullOrEmpty(registration.FriendlyName) ? registration.FullClassName : registration.FriendlyName,
-                Description = registration.Description,
                 Object = instance
             };
 
             Array custom = new object[0];
             extensibility.OnConnection(dte, ext_ConnectMode.ext_cm_UISetup, addIn, ref custom);
-            addIn.Connected = true;
             extensibility.OnStartupComplete(ref custom);
 
             StandInCommand command = dte.Commands.Cast<StandInCommand>().FirstOrDefault(c => c.AddIn == addIn);
@@ -127,7 +125,6 @@ namespace VisualStudio.StandIn
 
             extensibility.OnBeginShutdown(ref custom);
             extensibility.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
-            addIn.Connected = false;
         }
 
         /// <summary>

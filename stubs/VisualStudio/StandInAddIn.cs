@@ -23,7 +23,6 @@ namespace VisualStudio.StandIn
         /// The friendly name; the ProgID unless set.
         /// </summary>
         public string Name { get; set; }
-        public string Description { get; set; }
         public string SatelliteDllPath { get; private set; }
         public EnvDTE.DTE DTE => _dte;
 
@@ -31,9 +30,10 @@ namespace VisualStudio.StandIn
         /// The add-in's instance (IDTExtensibility2, and IDTCommandTarget for its commands).
         /// </summary>
         public object Object { get; set; }
-        public bool Connected { get; set; }
 
         // Not used by the add-in.
+        public string Description { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
+        public bool Connected { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
         public EnvDTE.AddIns Collection => throw new NotImplementedException();
         public string Guid => throw new NotImplementedException();
         public void Remove() => throw new NotImplementedException();

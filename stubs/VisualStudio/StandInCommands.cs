@@ -54,11 +54,11 @@ namespace VisualStudio.StandIn
             return command;
         }
 
-        public int Count => _commands.Count;
         public IEnumerator GetEnumerator() => _commands.ToList().GetEnumerator();
         public EnvDTE.DTE DTE => _dte;
 
         // Not used by the add-in.
+        public int Count => throw new NotImplementedException();
         public EnvDTE.DTE Parent => throw new NotImplementedException();
         public void Add(string Guid, int ID, ref object Control) => throw new NotImplementedException();
         public void Raise(string Guid, int ID, ref object CustomIn, ref object CustomOut) => throw new NotImplementedException();

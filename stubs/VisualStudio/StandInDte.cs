@@ -66,11 +66,6 @@ namespace VisualStudio.StandIn
             get { return _openDocuments; }
         }
 
-        internal void CloseDocument(StandInDocument document)
-        {
-            _openDocuments.Remove(document);
-        }
-
         /// <summary>
         /// The active document's window frame, or the start page's when no document is open.
         /// </summary>
@@ -82,7 +77,6 @@ namespace VisualStudio.StandIn
         public EnvDTE.Solution Solution => _solution;
         public EnvDTE.Commands Commands => _commands;
         public EnvDTE.Documents Documents => new StandInDocuments(this);
-        public EnvDTE.Document ActiveDocument => _openDocuments.LastOrDefault();
 
         /// <summary>
         /// "File.OpenFile" opens the file named by the (quoted) argument. A registered add-in
@@ -121,32 +115,21 @@ namespace VisualStudio.StandIn
         }
 
         /// <summary>
-        /// Offers the shell's selection service (SVsShellMonitorSelection).
+        /// Offers the shell's selection service (SVsShellMonitorSelection) as IUnknown.
         /// </summary>
         public int QueryService(ref Guid guidService, ref Guid riid, out IntPtr ppvObject)
         {
             ppvObject = IntPtr.Zero;
-            object service = guidService == typeof(SVsShellMonitorSelection).GUID ? _monitorSelection : null;
-            if (service == null)
+            if (guidService != typeof(SVsShellMonitorSelection).GUID || riid != IID_IUnknown)
             {
                 return E_NOINTERFACE;
             }
-            if (riid == IID_IUnknown)
-            {
-                ppvObject = Marshal.GetIUnknownForObject(service);
-                return 0;
-            }
-            Guid iid = riid;
-            Type type = service.GetType().GetInterfaces().FirstOrDefault(i => i.GUID == iid);
-            if (type == null)
-            {
-                return E_NOINTERFACE;
-            }
-            ppvObject = Marshal.GetComInterfaceForObject(service, type);
+            ppvObject = Marshal.GetIUnknownForObject(_monitorSelection);
             return 0;
         }
 
         // Not used by the add-in.
+        public EnvDTE.Document ActiveDocument => throw new NotImplementedException();
         public string Name => throw new NotImplementedException();
         public string FileName => throw new NotImplementedException();
         public string Version => throw new NotImplementedException();

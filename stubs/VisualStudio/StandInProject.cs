@@ -25,17 +25,17 @@ namespace VisualStudio.StandIn
         }
 
         public string Name { get => Path.GetFileNameWithoutExtension(_projectFile); set => throw new NotImplementedException(); }
-        public string FileName => _projectFile;
-        public string FullName => _projectFile;
         public EnvDTE.DTE DTE => _dte;
 
         /// <summary>
         /// The items on disk now: the project folder's files and folders, without the project
         /// file itself and the bin and obj folders.
         /// </summary>
-        public EnvDTE.ProjectItems ProjectItems => new StandInProjectItems(_dte, this, this, ProjectDirectory, _projectFile);
+        public EnvDTE.ProjectItems ProjectItems => new StandInProjectItems(_dte, ProjectDirectory, _projectFile);
 
         // Not used by the add-in.
+        public string FileName => throw new NotImplementedException();
+        public string FullName => throw new NotImplementedException();
         public bool IsDirty { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
         public EnvDTE.Projects Collection => throw new NotImplementedException();
         public string Kind => throw new NotImplementedException();

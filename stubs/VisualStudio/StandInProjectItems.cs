@@ -11,8 +11,6 @@ namespace VisualStudio.StandIn
     public class StandInProjectItems : EnvDTE.ProjectItems
     {
         private readonly StandInDte _dte;
-        private readonly StandInProject _project;
-        private readonly object _parent;
         private readonly string _directory;
         private readonly string _projectFile;
 
@@ -20,11 +18,9 @@ namespace VisualStudio.StandIn
         /// The items of a directory; at the project's top level (projectFile not null) the project
         /// file and the bin and obj folders are left out.
         /// </summary>
-        public StandInProjectItems(StandInDte dte, StandInProject project, object parent, string directory, string projectFile)
+        public StandInProjectItems(StandInDte dte, string directory, string projectFile)
         {
             _dte = dte;
-            _project = project;
-            _parent = parent;
             _directory = directory;
             _projectFile = projectFile;
         }
@@ -45,7 +41,7 @@ namespace VisualStudio.StandIn
                     {
                         continue;
                     }
-                    items.Add(new StandInProjectItem(_dte, _project, this, folder, true));
+                    items.Add(new StandInProjectItem(_dte, folder, true));
                 }
                 foreach (string file in Directory.GetFiles(_directory).OrderBy(f => f, StringComparer.OrdinalIgnoreCase))
                 {
@@ -53,18 +49,18 @@ namespace VisualStudio.StandIn
                     {
                         continue;
                     }
-                    items.Add(new StandInProjectItem(_dte, _project, this, file, false));
+                    items.Add(new StandInProjectItem(_dte, file, false));
                 }
                 return items;
             }
         }
 
-        public object Parent => _parent;
-        public int Count => Items.Count;
-        public EnvDTE.Project ContainingProject => _project;
         public IEnumerator GetEnumerator() => Items.GetEnumerator();
 
         // Not used by the add-in.
+        public object Parent => throw new NotImplementedException();
+        public int Count => throw new NotImplementedException();
+        public EnvDTE.Project ContainingProject => throw new NotImplementedException();
         public EnvDTE.DTE DTE => throw new NotImplementedException();
         public string Kind => throw new NotImplementedException();
         public EnvDTE.ProjectItem Item(object index) => throw new NotImplementedException();
@@ -78,16 +74,12 @@ namespace VisualStudio.StandIn
     public class StandInProjectItem : EnvDTE.ProjectItem
     {
         private readonly StandInDte _dte;
-        private readonly StandInProject _project;
-        private readonly StandInProjectItems _collection;
         private readonly string _path;
         private readonly bool _isFolder;
 
-        public StandInProjectItem(StandInDte dte, StandInProject project, StandInProjectItems collection, string path, bool isFolder)
+        public StandInProjectItem(StandInDte dte, string path, bool isFolder)
         {
             _dte = dte;
-            _project = project;
-            _collection = collection;
             _path = Path.GetFullPath(path);
             _isFolder = isFolder;
         }
@@ -97,11 +89,11 @@ namespace VisualStudio.StandIn
         public short FileCount => 1;
 
         /// <summary>
-        /// The item's full path, for index 0 as well as 1.
+        /// The item's full path, for index 0.
         /// </summary>
         public string get_FileNames(short index)
         {
-            if (index < 0 || index > 1)
+            if (index != 0)
             {
                 throw new ArgumentOutOfRangeException("index");
             }
@@ -111,17 +103,17 @@ namespace VisualStudio.StandIn
         /// <summary>
         /// A folder's items; a file has none.
         /// </summary>
-        public EnvDTE.ProjectItems ProjectItems => new StandInProjectItems(_dte, _project, this, _isFolder ? _path : null, null);
+        public EnvDTE.ProjectItems ProjectItems => new StandInProjectItems(_dte, _isFolder ? _path : null, null);
 
         /// <summary>
         /// The document when the file is open in the editor, else null.
         /// </summary>
         public EnvDTE.Document Document => _isFolder ? null : _dte.FindDocument(_path);
-        public EnvDTE.ProjectItems Collection => _collection;
-        public EnvDTE.Project ContainingProject => _project;
         public EnvDTE.DTE DTE => _dte;
 
         // Not used by the add-in.
+        public EnvDTE.ProjectItems Collection => throw new NotImplementedException();
+        public EnvDTE.Project ContainingProject => throw new NotImplementedException();
         public bool IsDirty { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
         public EnvDTE.Properties Properties => throw new NotImplementedException();
         public bool get_IsOpen(string ViewKind) => throw new NotImplementedException();

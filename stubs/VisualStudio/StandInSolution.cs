@@ -43,14 +43,14 @@ namespace VisualStudio.StandIn
         }
 
         public string FullName => _fullName;
-        public string FileName => _fullName;
-        public bool IsOpen => true;
         public EnvDTE.Projects Projects => _projects;
-        public int Count => _projects.Count;
-        public IEnumerator GetEnumerator() => _projects.GetEnumerator();
         public EnvDTE.DTE DTE => _dte;
 
         // Not used by the add-in.
+        public string FileName => throw new NotImplementedException();
+        public bool IsOpen => throw new NotImplementedException();
+        public int Count => throw new NotImplementedException();
+        public IEnumerator GetEnumerator() => throw new NotImplementedException();
         public EnvDTE.DTE Parent => throw new NotImplementedException();
         public EnvDTE.Properties Properties => throw new NotImplementedException();
         public bool IsDirty { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
@@ -85,12 +85,12 @@ namespace VisualStudio.StandIn
             _projects = projects.ToList();
         }
 
-        public int Count => _projects.Count;
         public IEnumerator GetEnumerator() => _projects.GetEnumerator();
 
         public EnvDTE.DTE DTE => _dte;
 
         // Not used by the add-in.
+        public int Count => throw new NotImplementedException();
         public EnvDTE.DTE Parent => throw new NotImplementedException();
         public EnvDTE.Properties Properties => throw new NotImplementedException();
         public string Kind => throw new NotImplementedException();

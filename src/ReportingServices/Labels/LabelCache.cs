@@ -8,27 +8,15 @@ namespace Dorveren.ReportingServices.Labels
     /// </summary>
     public class LabelVariant
     {
-        public LabelVariant(string code, string language, string value, int length, int height)
+        public LabelVariant(string value)
         {
-            Code = code;
-            Language = language;
             Value = value;
-            Length = length;
-            Height = height;
         }
-
-        public string Code { get; private set; }
-
-        public string Language { get; private set; }
 
         /// <summary>
         /// The label text; empty when the cache holds no such variant.
         /// </summary>
         public string Value { get; private set; }
-
-        public int Length { get; private set; }
-
-        public int Height { get; private set; }
     }
 
     /// <summary>
@@ -55,7 +43,7 @@ namespace Dorveren.ReportingServices.Labels
             {
                 value = string.Empty;
             }
-            return new LabelVariant(code, language, value, length, height);
+            return new LabelVariant(value);
         }
     }
 }

@@ -13,10 +13,6 @@ namespace Microsoft.VisualStudio.Shell
 
         public ServiceProvider(Microsoft.VisualStudio.OLE.Interop.IServiceProvider serviceProvider)
         {
-            if (serviceProvider == null)
-            {
-                throw new ArgumentNullException("serviceProvider");
-            }
             _serviceProvider = serviceProvider;
         }
 
@@ -26,10 +22,6 @@ namespace Microsoft.VisualStudio.Shell
         /// </summary>
         public object GetService(Type serviceType)
         {
-            if (serviceType == null)
-            {
-                throw new ArgumentNullException("serviceType");
-            }
             Guid service = serviceType.GUID;
             Guid iid = IID_IUnknown;
             IntPtr unknown;

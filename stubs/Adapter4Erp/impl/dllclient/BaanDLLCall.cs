@@ -1,5 +1,5 @@
 // Stand-in for the DLL call of the Adapter4Erp client library (not served). The call goes out as
-// <CALL DLL= FUNCTION= RETURNTYPE= USER=><PARAMETER NAME= SCOPE= TYPE=>value</PARAMETER>...</CALL>;
+// <CALL DLL= FUNCTION= RETURNTYPE=><PARAMETER NAME= SCOPE= TYPE=>value</PARAMETER>...</CALL>;
 // the answer is <ANSWER><PARAMETER NAME=>value</PARAMETER>...</ANSWER> or <ANSWER><ERROR>text</ERROR></ANSWER>.
 using System;
 using System.Xml;
@@ -43,7 +43,7 @@ namespace Adapter4Erp.impl.dllclient
         /// Sends the call with the values of its IN parameters and fills its OUT parameters from
         /// the answer.
         /// </summary>
-        /// <exception cref="InvalidOperationException">When the server answers an error or leaves out an OUT parameter.</exception>
+        /// <exception cref="InvalidOperationException">When the server answers an error.</exception>
         /// <exception cref="System.Net.WebException">When the server cannot be reached.</exception>
         public void Execute()
         {
@@ -82,10 +82,6 @@ namespace Adapter4Erp.impl.dllclient
                         {
                             parameter.Value = element.InnerText;
                         }
-                    }
-                    if (parameter.Value == null)
-                    {
-                        throw new InvalidOperationException("The answer to " + m_dll + "." + m_function + " lacks the OUT parameter " + parameter.Name + ".");
                     }
                 }
             }
