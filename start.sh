@@ -18,6 +18,8 @@ out="$root/src/BusinessIntelligenceStudio/LNConfigurator/bin/Debug/net48"
 server="$root/stubs/LNServer/bin/Debug/net48/LNServer.exe"
 
 export MONO_IOMAP=all
+# The host stand-in's font setting: sans-serif with Arial metrics, as the panels' layout expects.
+export FONTCONFIG_FILE="$root/stubs/VisualStudio/fonts.conf"
 
 # An incremental build: it does nothing when the outputs are up to date.
 dotnet build LNConfigurator.sln --nologo -v quiet
