@@ -60,6 +60,10 @@ namespace LNConfigurator.Tests
         {
             using (var session = new AddInSession())
             {
+                string path = session.PathOf(AddInSession.SalesOrder);
+                File.WriteAllText(path, File.ReadAllText(path)
+                    .Replace(">=Fields!Customer.Value<", ">=Fields!OrderText.Value &amp; \" / \" &amp; Fields!Customer.Value<")
+                    .Replace(">=Fields!OrderDate.Value<", ">=IIf(Fields!OrderNumber.Value=Fields!OrderText.Value, \"\", Fields!OrderDate.Value)<"));
                 session.Select(AddInSession.SalesOrder);
 
                 session.Controller<ConfigurationActionsController>().ExecuteActions(Action.GenerateTextfieldExpressions);
@@ -67,6 +71,8 @@ namespace LNConfigurator.Tests
                 Report report = session.Load(AddInSession.SalesOrder);
                 Assert.Equal("=Code.tt_getText(Fields!OrderText)", TextRunOf(report, "OrderText").Value.Value);
                 Assert.Equal("=Fields!OrderNumber.Value", TextRunOf(report, "OrderNumber").Value.Value);
+                Assert.Equal("=Code.tt_getText(Fields!OrderText) & \" / \" & Fields!Customer.Value", TextRunOf(report, "Customer").Value.Value);
+                Assert.Equal("=IIf(Fields!OrderNumber.Value=Code.tt_getText(Fields!OrderText), \"\", Fields!OrderDate.Value)", TextRunOf(report, "OrderDate").Value.Value);
             }
         }
 

@@ -28,6 +28,9 @@ namespace LNConfigurator.Tests
                 ((TextDocument)document.Object("TextDocument")).EndPoint.CreateEditPoint().Insert(" ");
 
                 Assert.True(checker.HasUnsavedOpenRDLs(session.Context.RdlSelection));
+                // The active document is now a plain text editor, whose view has no edit to commit.
+                session.Dte.OpenDocument(session.PathOf("SalesReports/SalesReports.rptproj"));
+                Assert.True(checker.HasUnsavedOpenRDLs(session.Context.RdlSelection));
                 session.Controller<ConfigurationActionsController>().Initialize();
                 Assert.False(session.Panel<ConfigurationActionsController>().Buttons.Last().Enabled);
                 session.Controller<DeployAndDevelopPreparationController>().Initialize();

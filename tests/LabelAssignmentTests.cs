@@ -67,6 +67,8 @@ namespace LNConfigurator.Tests
                 Assert.False(controller.IsSaved());
                 controller.UpdateExpressionText(dateCaption, "=Code.tt_getLabel(\"lbl_ordno\", 1, 9)");
                 controller.AssignLabel(dateCaption, Label(controller, "lbl_orddate"), LabelAssignmentType.Expression);
+                // Dimensions that are not both numbers are not kept: the description's length is.
+                controller.UpdateExpressionText(title, "=Code.tt_getLabel(\"lbl_salesorder\", Parameters!Width.Value, 1)");
                 controller.AssignLabel(title, Label(controller, "lbl_salesorder"), LabelAssignmentType.Expression);
 
                 Assert.Equal("=First(Fields!lbl_ordno.Value, \"Labels\")", caption.Value);

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels;
 using EnvDTE;
 using Extensibility;
 using Xunit;
@@ -42,6 +43,53 @@ namespace LNConfigurator.Tests
                 Array custom = new object[0];
                 session.Connect.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
                 Assert.True(File.Exists(Path.Combine(session.Folder, "addin", "LNConfiguratorStore", "Properties.xml")));
+            }
+        }
+
+        [Fact]
+        public void CancelInTheSavePromptOfCloseKeepsTheDialogAndTheAddInOpen()
+        {
+            using (var session = new AddInSession())
+            {
+                string addInStore = Path.Combine(session.Folder, "addin", "LNConfiguratorStore", "Properties.xml");
+                int prompts = 0;
+                bool started = false, openAfterCancel = false, savedAfterCancel = true;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (sender, e) =>
+                {
+                    // The save prompt is answered Cancel the first time and No (discard) the second.
+                    Form prompt = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && !(form is Dorveren.VisualStudio.Addin.Framework.TreeMenuAddInForm));
+                    if (prompt != null)
+                    {
+                        prompt.DialogResult = ++prompts == 1 ? DialogResult.Cancel : DialogResult.No;
+                        return;
+                    }
+                    var dialog = Application.OpenForms.OfType<Dorveren.VisualStudio.Addin.Framework.TreeMenuAddInForm>().FirstOrDefault();
+                    if (dialog == null || started)
+                    {
+                        return;
+                    }
+                    started = true;
+                    dialog.TreeView.SelectedNode = dialog.TreeView.Nodes[1];
+                    session.Control<PreferencesController, TextBox>("languageTextBox").Text = "nl";
+                    Button close = dialog.ButtonsPanel.Controls.OfType<Button>().Single(button => button.Text == "Close");
+                    // Clicked outside the tick, so that the timer ticks on while the prompt shows.
+                    dialog.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        close.PerformClick();
+                        openAfterCancel = dialog.Visible;
+                        savedAfterCancel = File.Exists(addInStore);
+                        close.PerformClick();
+                    }));
+                };
+                timer.Start();
+                session.Dte.ExecuteCommand(AddInSession.CommandName);
+                timer.Dispose();
+
+                Assert.True(openAfterCancel);
+                Assert.False(savedAfterCancel);
+                Assert.Equal(2, prompts);
+                Assert.True(File.Exists(addInStore));
             }
         }
     }

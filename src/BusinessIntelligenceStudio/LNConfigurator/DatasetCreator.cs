@@ -53,6 +53,9 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator {
         /// Extracts the data source name and the ERP LN report name from the existing datasets of the report.
         /// </summary>
         private void SetExistingDatasetProperties() {
+            // Starts empty, so nothing is left over from a report that this action ran on before.
+            m_dataSourceName = string.Empty;
+            m_erpLnReportName = string.Empty;
             // Iterate through datasets to extract meta data.
             foreach (DataSet dataset in m_report.DataSets) {
                 // The first dataset whose command text has no slash is taken as the base report

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Microsoft.ReportingServices.RdlObjectModel;
 using Dorveren.BusinessIntelligenceStudio.LNConfigurator.Utils;
@@ -64,21 +65,20 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator
                     {
                         string value = tr.Value.Value;
                         int valueIndex = value.IndexOf("=Fields!");
-                        int valueLength = value.IndexOf(".Value");
+                        int valueLength = value.IndexOf(".Value", Math.Max(valueIndex, 0));
                         if (valueIndex >= 0 && valueLength >= 0)
                         {
                             // += 8 to account for "=Fields!"
                             valueIndex += 8;
                             // For "=Fields!Desc.Value" the name starts at index 8 and ends at
-                            // index 12, giving "Desc". If ".Value" comes before "=Fields!", the
-                            // length is negative and Substring throws.
+                            // index 12, giving "Desc"; ".Value" is looked up after "=Fields!".
                             string valueFieldName = value.Substring(valueIndex, valueLength - valueIndex);
                             if (textFields.Contains(valueFieldName))
                             {
                                 ReportExpression re = new ReportExpression();
                                 // The ".Value" suffix is dropped because the field object itself
-                                // is passed to the code function.
-                                re.Value = "=Code.tt_getText(Fields!" + valueFieldName + ")";
+                                // is passed to the code function; the rest of the expression stays.
+                                re.Value = value.Replace("Fields!" + valueFieldName + ".Value", "Code.tt_getText(Fields!" + valueFieldName + ")");
                                 tr.Value = re;
                                 changesMade = true;
                             }

@@ -14,10 +14,10 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.LabelAssignment {
         private const string StandardLabelFunction = "Code.tt_getLabel";
 
         /// <summary>
-        /// Takes the last two comma-separated arguments before the closing parenthesis, for example
+        /// Takes two comma-separated numeric arguments before a closing parenthesis, for example
         /// ",3,20)" gives height 3 and length 20.
         /// </summary>
-        private static readonly Regex _regexLabelDimensions = new Regex(",(.*),(.*)\\)");
+        private static readonly Regex _regexLabelDimensions = new Regex(",\\s*(\\d+)\\s*,\\s*(\\d+)\\s*\\)");
 
         /// <summary>
         /// Constructor that assigns default values
@@ -51,7 +51,7 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.LabelAssignment {
                     if (assignmentFormat.Contains("{1}")) {
                         // Keeps the dimensions of an existing label expression so that reassigning
                         // a label does not reset them.
-                        if (textboxControl.Value.Contains(StandardLabelFunction)) {
+                        if (textboxControl.Value.Contains(StandardLabelFunction) && _regexLabelDimensions.IsMatch(textboxControl.Value)) {
                             Match match = _regexLabelDimensions.Match(textboxControl.Value);
                             height = Convert.ToInt32(match.Groups[1].Value);
                             length = Convert.ToInt32(match.Groups[2].Value);

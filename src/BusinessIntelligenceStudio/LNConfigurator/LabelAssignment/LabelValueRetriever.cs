@@ -23,9 +23,9 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.LabelAssignment {
             // Determine height.
             string retrievedLabelValue = string.Empty;
 
-            // The textbox value must end in ",height,length)"; without that, the group values are
-            // empty and Convert.ToInt32 throws a FormatException.
-            Regex regexLabelDimensions = new Regex( ",(.*),(.*)\\)" );
+            // The textbox value must hold numeric ",height,length)"; without that, the group values
+            // are empty and Convert.ToInt32 throws a FormatException.
+            Regex regexLabelDimensions = new Regex( ",\\s*(\\d+)\\s*,\\s*(\\d+)\\s*\\)" );
             Match match = regexLabelDimensions.Match( textboxControl.Value );
             int height = Convert.ToInt32( match.Groups[ 1 ].Value );
             int length = Convert.ToInt32( match.Groups[ 2 ].Value );

@@ -107,9 +107,13 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels
                         return;
                     }
                 }
+                else
+                {
+                    ErrorMessage = LNConfiguratorResources.ExceptionMessageCannotRetrieveRdlXml;
+                    Update();
+                    return;
+                }
 
-                // Reached even when the report failed to load, in which case labelValuePreview was
-                // never set by this call.
                 foreach (var label in labelValuePreview.LabelsDataset.Keys)
                 {
                     var description = labelValuePreview.LabelsDataset[label];

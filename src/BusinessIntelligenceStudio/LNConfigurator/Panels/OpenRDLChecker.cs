@@ -49,7 +49,8 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels
 
         /// <summary>
         /// Asks the shell for the active document frame and tells its view to commit any pending
-        /// edit.
+        /// edit; with no active document window, or a view that cannot commit, there is nothing to
+        /// commit.
         /// </summary>
         private void CommitPendingEdit()
         {
@@ -66,16 +67,22 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels
             var windowFrame =
                 (Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame)
                 curDocument;
+            if (windowFrame == null)
+            {
+                return;
+            }
             object property;
             windowFrame.GetProperty(
                 (int)
                 Microsoft.VisualStudio.Shell.Interop.__VSFPROPID.
                 VSFPROPID_DocView, out property);
             var commitWindow =
-                (Microsoft.VisualStudio.Shell.Interop.IVsWindowPaneCommit)
-                property;
+                property as Microsoft.VisualStudio.Shell.Interop.IVsWindowPaneCommit;
             int result;
-            commitWindow.CommitPendingEdit(out result);
+            if (commitWindow != null)
+            {
+                commitWindow.CommitPendingEdit(out result);
+            }
         }
     }
 }

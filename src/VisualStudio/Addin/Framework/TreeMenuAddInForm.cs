@@ -98,11 +98,14 @@ namespace Dorveren.VisualStudio.Addin.Framework
 
         /// <summary>
         /// The form is closed first so the save prompt runs before controllers close and the stores
-        /// are saved.
+        /// are saved; Cancel in that prompt keeps the window and the add-in open.
         /// </summary>
         private void closeButton_Click(object sender, EventArgs e)
         {
             Close();
+            if (DialogResult == DialogResult.None && Visible) {
+                return;
+            }
             addIn.Close();
             _currentPanel = null;
         }

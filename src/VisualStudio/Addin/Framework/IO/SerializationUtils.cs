@@ -7,18 +7,20 @@ namespace Dorveren.VisualStudio.Addin.Framework.IO {
     {
         public static void SerializeToFile(FileInfo file, object serializable, Type type)
         {
-            // Create truncates any existing file. The streams are not closed if serialization
+            // Create truncates any existing file. The streams are closed even if serialization
             // throws.
             FileStream fileStream = file.Create();
             StreamWriter writer = new StreamWriter(fileStream);
 
-            XmlSerializer serializer = new XmlSerializer(type);
-            serializer.Serialize(writer, serializable);
-
-            writer.Close();
-            writer.Dispose();
-            fileStream.Close();
-            fileStream.Dispose();
+            try {
+                XmlSerializer serializer = new XmlSerializer(type);
+                serializer.Serialize(writer, serializable);
+            } finally {
+                writer.Close();
+                writer.Dispose();
+                fileStream.Close();
+                fileStream.Dispose();
+            }
         }
 
         public static object DeserializeFromFile(FileInfo file, Type type)
@@ -31,11 +33,13 @@ namespace Dorveren.VisualStudio.Addin.Framework.IO {
                 // This reader opens a second stream of its own, separate from fileStream.
                 StreamReader reader = new StreamReader(file.OpenRead());
 
-                XmlSerializer serializer = new XmlSerializer(type);
-                result = serializer.Deserialize(reader);
-
-                reader.Close();
-                fileStream.Close();
+                try {
+                    XmlSerializer serializer = new XmlSerializer(type);
+                    result = serializer.Deserialize(reader);
+                } finally {
+                    reader.Close();
+                    fileStream.Close();
+                }
             }
 
             return result;
