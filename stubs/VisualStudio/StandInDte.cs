@@ -24,7 +24,6 @@ namespace VisualStudio.StandIn
         private readonly StandInCommands _commands;
         private readonly List<StandInDocument> _openDocuments = new List<StandInDocument>();
         private readonly StandInMonitorSelection _monitorSelection;
-        private readonly StandInWindowFrame _startPageFrame = new StandInWindowFrame(new StandInDocumentView());
 
         /// <summary>
         /// The host with the solution of that .sln file open.
@@ -67,11 +66,11 @@ namespace VisualStudio.StandIn
         }
 
         /// <summary>
-        /// The active document's window frame, or the start page's when no document is open.
+        /// The active document's window frame, or null when no document is open.
         /// </summary>
         internal StandInWindowFrame CurrentDocumentFrame
         {
-            get { return _openDocuments.Count > 0 ? _openDocuments[_openDocuments.Count - 1].Frame : _startPageFrame; }
+            get { return _openDocuments.Count > 0 ? _openDocuments[_openDocuments.Count - 1].Frame : null; }
         }
 
         public EnvDTE.Solution Solution => _solution;

@@ -1,6 +1,6 @@
 // Stand-in for the shell's selection service and window frames (IVsMonitorSelection,
-// IVsWindowFrame, and the editor view's IVsWindowPaneCommit): the current document frame is the
-// active document's frame, else the start page's.
+// IVsWindowFrame, and the report designer view's IVsWindowPaneCommit): the current document frame
+// is the active document's frame, else null.
 using System;
 using Microsoft.VisualStudio.Shell.Interop;
 
@@ -75,8 +75,8 @@ namespace VisualStudio.StandIn
     }
 
     /// <summary>
-    /// A document window's view: the stand-in editor keeps no pending edit, so a commit has
-    /// nothing to do.
+    /// A report's window view (the report designer): the stand-in designer keeps no pending edit,
+    /// so a commit has nothing to do.
     /// </summary>
     public class StandInDocumentView : IVsWindowPaneCommit
     {
