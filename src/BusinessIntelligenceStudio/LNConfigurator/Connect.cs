@@ -121,7 +121,7 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator
 				if(commandName == "Dorveren.BusinessIntelligenceStudio.LNConfigurator.Connect.LNConfigurator")
 				{
 					// Sets the command both supported and enabled, so it is always available.
-					status = (vsCommandStatus)vsCommandStatus.vsCommandStatusSupported | vsCommandStatus.vsCommandStatusEnabled;
+					status = vsCommandStatus.vsCommandStatusSupported | vsCommandStatus.vsCommandStatusEnabled;
 					return;
 				}
 			}

@@ -22,7 +22,7 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels
         {
             // HasSolution is false when no context or solution store is loaded; both getters then
             // return null.
-            get { return Context != null && ((LNConfiguratorStore)Context.SolutionStore) != null; }
+            get { return Context != null && Context.SolutionStore != null; }
         }
 
         public string ConnectionString
