@@ -25,8 +25,7 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator
         /// </summary>
         protected override Store createSolutionStore(DirectoryInfo storeDirectory)
         {
-            LNConfiguratorSolutionStore store = new LNConfiguratorSolutionStore(storeDirectory);
-            return store;
+            return new LNConfiguratorSolutionStore(storeDirectory);
         }
     }
 }

@@ -131,9 +131,7 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator
                 throw new XmlException(string.Format(LNConfiguratorResources.ExceptionMessageCannotRetrieveLabelVariants, labelCode, e.Message), e);
             }
             string xmlContent = param3.GetXMLValueAsString();
-            XmlElement valueDocument = XmlUtil.convertStringToNode(xmlContent);
-
-            return valueDocument;
+            return XmlUtil.convertStringToNode(xmlContent);
         }
 
         #region private methods

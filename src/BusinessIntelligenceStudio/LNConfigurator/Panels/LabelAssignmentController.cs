@@ -145,8 +145,6 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels
 
         internal string GetLabelValue(TextboxControl textboxControl)
         {   
-            var expression = textboxControl.TextRun.Value;
-            var text = expression.Expression;
             var retval = string.Empty;
 
             switch (textboxControl.Type)
