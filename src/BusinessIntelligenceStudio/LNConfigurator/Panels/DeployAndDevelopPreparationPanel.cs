@@ -7,12 +7,12 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels
 {
     public partial class DeployAndDevelopPreparationPanel : Form
     {
-        private readonly IOpenRDLChecker _openRdlChcher;
+        private readonly IOpenRDLChecker _openRdlChecker;
         DeployAndDevelopPreparationController controller = null;
 
-        public DeployAndDevelopPreparationPanel(IOpenRDLChecker openRdlChcher)
+        public DeployAndDevelopPreparationPanel(IOpenRDLChecker openRdlChecker)
         {
-            _openRdlChcher = openRdlChcher;
+            _openRdlChecker = openRdlChecker;
             InitializeComponent();
 
             controller = new DeployAndDevelopPreparationController(new UpdateListener(UpdateView));
@@ -30,7 +30,7 @@ namespace Dorveren.BusinessIntelligenceStudio.LNConfigurator.Panels
                 this.errorProvider.SetError(deploymentButton, LNConfiguratorResources.NoReportsSelected);
                 this.errorProvider.SetError(developmentButton, LNConfiguratorResources.NoReportsSelected);
             }
-            else if (_openRdlChcher.HasUnsavedOpenRDLs(store.RdlSelection))
+            else if (_openRdlChecker.HasUnsavedOpenRDLs(store.RdlSelection))
             {
                 this.errorProvider.SetError(deploymentButton, LNConfiguratorResources.RDLFilesDirty);
                 this.errorProvider.SetError(developmentButton, LNConfiguratorResources.RDLFilesDirty);
